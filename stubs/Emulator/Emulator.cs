@@ -3,6 +3,7 @@
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -13,6 +14,9 @@ using System.Xml.Linq;
 
 public static class Emulator
 {
+    // The events that the app's code raised and that the phone runs after it returns.
+    internal static readonly Queue<Action> Queued = new Queue<Action>();
+
     public static int Main(string[] args)
     {
         var utf8 = new UTF8Encoding(false);
@@ -21,11 +25,17 @@ public static class Emulator
 
     public static int Run(string app, TextReader input, TextWriter screen)
     {
+        Queued.Clear();
         if (!Survives(() => Start(app), screen))
             return 1;
         Draw(screen);
-        while (input.ReadLine() != null)
+        string line;
+        while ((line = input.ReadLine()) != null)
+        {
+            if (!Survives(() => Do(line, screen), screen))
+                return 1;
             Draw(screen);
+        }
         return Survives(PhoneApplicationService.Current.Close, screen) ? 0 : 1;
     }
 
@@ -38,12 +48,25 @@ public static class Emulator
         Application.Current.Frame.Navigate(new Uri(page, UriKind.Relative));
     }
 
-    // Runs a step of the app's; an exception that its UnhandledException leaves unhandled is printed and closes the app.
+    // NAME TEXT puts TEXT into the text box NAME in place of what it held; NAME alone empties it.
+    static void Do(string line, TextWriter screen)
+    {
+        var words = line.Split(new[] { ' ' }, 2);
+        if (Application.Current.Frame.Content.FindName(words[0]) is TextBox box)
+            box.Text = words.Length > 1 ? words[1] : "";
+        else
+            screen.WriteLine("no text box " + words[0]);
+    }
+
+    // Runs a step of the app's, then the events it queued, at most 1000 before the screen is drawn, as the phone draws
+    // while events keep coming; an exception that its UnhandledException leaves unhandled is printed and closes the app.
     static bool Survives(Action step, TextWriter screen)
     {
         try
         {
             step();
+            for (var n = 0; n < 1000 && Queued.Count > 0; n++)
+                Queued.Dequeue()();
             return true;
         }
         catch (Exception exception)

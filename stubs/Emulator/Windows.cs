@@ -148,7 +148,21 @@ namespace System.Windows.Controls
 
     public class TextBox : FrameworkElement
     {
-        public string Text { get; set; } = "";
+        string text = "";
+
+        // As in Silverlight, a new text raises TextChanged after the code that set it has returned.
+        public string Text
+        {
+            get => text;
+            set
+            {
+                if (value == text)
+                    return;
+                text = value;
+                Emulator.Queued.Enqueue(() => TextChanged?.Invoke(this, new TextChangedEventArgs()));
+            }
+        }
+
         public event EventHandler<TextChangedEventArgs> TextChanged;
 
         // Nothing is drawn, so there is no caret or selection to move.

@@ -23,4 +23,25 @@ public class EmulatorTests
             .Concat(new[] { "(清零)", "(关于)", "" });
         Assert.Equal(expected, LastScreen());
     }
+
+    [Fact]
+    public void TypingAValueFillsTheOtherUnits()
+    {
+        var screen = LastScreen("textBoxkm 1");
+        foreach (var box in new[] { "m] 1000", "dm] 10000", "cm] 100000", "mm] 1000000", "nmi] 0.539956803455723", "mi] 0.62137119223733", "yd] 1093.6132983377", "ft] 3280.8398950131", "in] 39370.0787401572" })
+            Assert.Contains("[textBox" + box, screen);
+        screen = LastScreen("textBoxyd 1");
+        Assert.Contains("[textBoxft] 3", screen);
+        Assert.Contains("[textBoxin] 36", screen);
+    }
+
+    [Fact]
+    public void EachBoxStaysANumber()
+    {
+        var screen = LastScreen("textBoxm 12a");
+        Assert.Contains("[textBoxm] 12", screen);
+        Assert.Contains("[textBoxkm] 0.012", screen);
+        Assert.Contains("[textBoxcm] 0.", LastScreen("textBoxkm 0", "textBoxcm ."));
+        Assert.Equal(10, LastScreen("textBoxkm 5", "textBoxkm").Count(line => line.StartsWith("[textBox") && line.EndsWith("] 0")));
+    }
 }
