@@ -30,7 +30,7 @@ public static class Emulator
             return 1;
         Draw(screen);
         string line;
-        while ((line = input.ReadLine()) != null)
+        while ((line = input.ReadLine()) != null && (line != "back" || Application.Current.Frame.CanGoBack))
         {
             if (!Survives(() => Do(line, screen), screen))
                 return 1;
@@ -48,12 +48,22 @@ public static class Emulator
         Application.Current.Frame.Navigate(new Uri(page, UriKind.Relative));
     }
 
-    // NAME TEXT puts TEXT into the text box NAME in place of what it held; NAME alone empties it.
+    // NAME TEXT puts TEXT into the text box NAME in place of what it held; NAME alone empties it. tap TEXT taps the
+    // application bar's button or menu item TEXT; back is the back key, which closes the app on its first page.
     static void Do(string line, TextWriter screen)
     {
+        var page = Application.Current.Frame.Content;
         var words = line.Split(new[] { ' ' }, 2);
-        if (Application.Current.Frame.Content.FindName(words[0]) is TextBox box)
-            box.Text = words.Length > 1 ? words[1] : "";
+        var text = words.Length > 1 ? words[1] : "";
+        var item = page.ApplicationBar?.Items.FirstOrDefault(i => i.Text == text);
+        if (line == "back")
+            Application.Current.Frame.GoBack();
+        else if (words[0] == "tap" && item != null)
+            item.Tap();
+        else if (words[0] == "tap")
+            screen.WriteLine("no button or menu item " + text);
+        else if (page.FindName(words[0]) is TextBox box)
+            box.Text = text;
         else
             screen.WriteLine("no text box " + words[0]);
     }
@@ -100,7 +110,7 @@ public static class Emulator
         else if (element is PhoneApplicationPage page)
         {
             Draw(page.Content, screen);
-            foreach (var item in page.ApplicationBar?.Buttons.Concat(page.ApplicationBar.MenuItems) ?? Enumerable.Empty<ApplicationBarMenuItem>())
+            foreach (var item in page.ApplicationBar?.Items ?? Enumerable.Empty<ApplicationBarMenuItem>())
                 screen.WriteLine("(" + item.Text + ")");
         }
     }

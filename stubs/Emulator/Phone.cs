@@ -2,6 +2,7 @@
 using Microsoft.Phone.Shell;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
@@ -25,6 +26,7 @@ namespace Microsoft.Phone.Controls
         }
 
         public PhoneApplicationPage Content { get; private set; }
+        public bool CanGoBack => pages.Count > 0;
         public event EventHandler<NavigationEventArgs> Navigated;
         public event EventHandler<NavigationFailedEventArgs> NavigationFailed;
 
@@ -87,12 +89,14 @@ namespace Microsoft.Phone.Shell
     {
         public List<ApplicationBarMenuItem> Buttons { get; } = new List<ApplicationBarMenuItem>();
         public List<ApplicationBarMenuItem> MenuItems { get; } = new List<ApplicationBarMenuItem>();
+        internal IEnumerable<ApplicationBarMenuItem> Items => Buttons.Concat(MenuItems);
     }
 
     public class ApplicationBarMenuItem
     {
         public string Text { get; set; }
         public event EventHandler Click;
+        internal void Tap() => Click?.Invoke(this, EventArgs.Empty);
     }
 
     public class ApplicationBarIconButton : ApplicationBarMenuItem { }

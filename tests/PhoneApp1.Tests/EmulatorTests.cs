@@ -14,6 +14,8 @@ public class EmulatorTests
         return screens[screens.Length - 2].Split('\n');
     }
 
+    static int Zeros(string[] screen) => screen.Count(line => line.StartsWith("[textBox") && line.EndsWith("] 0"));
+
     [Fact]
     public void StartShowsTheMainPage()
     {
@@ -42,6 +44,22 @@ public class EmulatorTests
         Assert.Contains("[textBoxm] 12", screen);
         Assert.Contains("[textBoxkm] 0.012", screen);
         Assert.Contains("[textBoxcm] 0.", LastScreen("textBoxkm 0", "textBoxcm ."));
-        Assert.Equal(10, LastScreen("textBoxkm 5", "textBoxkm").Count(line => line.StartsWith("[textBox") && line.EndsWith("] 0")));
+        Assert.Equal(10, Zeros(LastScreen("textBoxkm 5", "textBoxkm")));
+    }
+
+    [Fact]
+    public void ClearSetsEveryBoxToZero()
+    {
+        Assert.Equal(10, Zeros(LastScreen("textBoxkm 5", "tap 清零")));
+    }
+
+    [Fact]
+    public void AboutOpensAndBackReturns()
+    {
+        Assert.Equal(new[] { "常用长度单位换算", "关于", "" }, LastScreen("textBoxkm 5", "tap 关于"));
+        // back shows the page before as it was; on the first page it closes the app, which reads no more input
+        var screen = LastScreen("textBoxkm 5", "tap 关于", "back", "back", "textBoxkm 1");
+        Assert.Contains("[textBoxkm] 5", screen);
+        Assert.Contains("[textBoxm] 5000", screen);
     }
 }
