@@ -55,13 +55,16 @@ public static class Emulator
         var page = Application.Current.Frame.Content;
         var words = line.Split(new[] { ' ' }, 2);
         var text = words.Length > 1 ? words[1] : "";
-        var item = page.ApplicationBar?.Items.FirstOrDefault(i => i.Text == text);
         if (line == "back")
             Application.Current.Frame.GoBack();
-        else if (words[0] == "tap" && item != null)
-            item.Tap();
         else if (words[0] == "tap")
-            screen.WriteLine("no button or menu item " + text);
+        {
+            var item = page.ApplicationBar?.Items.FirstOrDefault(i => i.Text == text);
+            if (item != null)
+                item.Tap();
+            else
+                screen.WriteLine("no button or menu item " + text);
+        }
         else if (page.FindName(words[0]) is TextBox box)
             box.Text = text;
         else
