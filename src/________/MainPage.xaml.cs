@@ -144,7 +144,7 @@ namespace PhoneApp1
             else
             {
 
-                flag = (str != "0.");
+                flag = (!str.Contains("."));
                 if (flag == true)
                 {
                     str = douStr.ToString();

@@ -44,6 +44,7 @@ public class EmulatorTests
         Assert.Contains("[textBoxm] 12", screen);
         Assert.Contains("[textBoxkm] 0.012", screen);
         Assert.Contains("[textBoxcm] 0.", LastScreen("textBoxkm 0", "textBoxcm ."));
+        Assert.Contains("[textBoxkm] 1.", LastScreen("textBoxkm 1", "textBoxkm 1."));
         Assert.Equal(10, Zeros(LastScreen("textBoxkm 5", "textBoxkm")));
     }
 
