@@ -137,7 +137,7 @@ namespace PhoneApp1
                     }
                     else
                     {
-                        str = str.Substring(0, str.Length - 1);
+                        str = this.yanzhengmothod(str.Substring(0, str.Length - 1));
                     }
                 }
             }

@@ -46,6 +46,7 @@ public class EmulatorTests
         Assert.Contains("[textBoxcm] 0.", LastScreen("textBoxkm 0", "textBoxcm ."));
         Assert.Contains("[textBoxkm] 1.", LastScreen("textBoxkm 1", "textBoxkm 1."));
         Assert.Equal(10, Zeros(LastScreen("textBoxkm 5", "textBoxkm")));
+        Assert.Equal(10, Zeros(LastScreen("textBoxkm -")));
     }
 
     [Fact]
