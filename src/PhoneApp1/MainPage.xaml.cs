@@ -60,8 +60,7 @@ namespace PhoneApp1
             textBoxmm.Text = this.yanzhengmothod(textBoxmm.Text);
             double k = Convert.ToDouble(textBoxmm.Text);
 
-            double num = Convert.ToDouble(k / 1000000);
-            this.textBoxkm.Text = (num).ToString();
+            this.textBoxkm.Text = (k / 1000000).ToString();
             textBoxmm.Select(textBoxmm.Text.Length, 0);
 
         }
