@@ -119,18 +119,15 @@ namespace PhoneApp1
         string yanzhengmothod(string str)
         {
             double douStr;
-            bool flag = double.TryParse(str, out douStr);
-            if (flag==false)
+            if (!double.TryParse(str, out douStr))
             {
-                flag = (str == ".");
-                if (flag==true)
+                if (str == ".")
                 {
                     str = "0.";
                 }
                 else
                 {
-                    flag = (str.Length >= 1);
-                    if (flag==false)
+                    if (str.Length == 0)
                     {
                         str = "0";
                     }
@@ -143,8 +140,7 @@ namespace PhoneApp1
             else
             {
 
-                flag = (!str.Contains("."));
-                if (flag == true)
+                if (!str.Contains("."))
                 {
                     str = douStr.ToString();
                 }
